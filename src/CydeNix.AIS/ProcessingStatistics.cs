@@ -1,0 +1,85 @@
+using System.Drawing;
+using System.Text;
+
+using UYIAIS = CydeNix.Imaging.AIS;
+
+namespace CydeNix.Imaging
+{
+	public sealed partial class ProcessingStatistics
+	{
+
+		private const string STATS_PATTERN = 
+			@"^AutoImageSizeStats\|version = ([^|]+)\|Elapsed time = (\S+) seconds\|([^|]+)\|Original image size = (\d+)x(\d+)\|Transform filter = ([^|]+)\|JPEG quality = ([^|]+)\|Aspect ratio guide = (.+)$";
+
+		private string aisVersion;
+		private double elapsedTime;
+		private bool isCached;
+		private Size originalSize;
+		private UYIAIS.ResizeFilters filter;
+		private int jpgQuality;
+		private UYIAIS.AspectRatioGuides guide;
+
+
+
+		public static ProcessingStatistics FromAutoImageSize(AutoImageSize ais) 
+		{
+			return new ProcessingStatistics(ais);
+		}
+
+
+
+		public override string ToString() 
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append("AISVersion = " + this.AISVersion + "\n");
+			sb.Append("ElapsedTime = " + this.ElapsedTime + " seconds\n");
+			sb.Append("JPGQuality = " + this.JPGQuality + "\n");
+			sb.Append("IsCached = " + this.IsCached + "\n");
+			sb.Append("OriginalSize = " + this.OriginalSize + "\n");
+			sb.Append("ResizeFilter = " + this.ResizeFilter + "\n");
+			sb.Append("AspectRatioGuide = " + this.AspectRatioGuide);
+
+			return sb.ToString();
+		}
+
+
+
+
+		public string AISVersion 
+		{
+			get { return aisVersion; }
+		}
+
+		public double ElapsedTime 
+		{
+			get { return elapsedTime; }
+		}
+
+		public int JPGQuality 
+		{
+			get { return jpgQuality; }
+		}
+
+		public bool IsCached 
+		{
+			get { return isCached; }
+		}
+
+		public Size OriginalSize 
+		{
+			get { return originalSize; }
+		}
+
+		public UYIAIS.ResizeFilters ResizeFilter 
+		{
+			get { return filter; }
+		}
+
+		public UYIAIS.AspectRatioGuides AspectRatioGuide 
+		{
+			get { return guide; }
+		}
+
+
+	}
+}
