@@ -1,5 +1,8 @@
+using System;
 using System.Drawing;
+using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 
 using UYIAIS = CydeNix.Imaging.AIS;
 
@@ -19,6 +22,24 @@ namespace CydeNix.Imaging
 		private int jpgQuality;
 		private UYIAIS.AspectRatioGuides guide;
 
+
+		private ProcessingStatistics(AutoImageSize ais)
+		{
+			Match m = Regex.Match(ais.Statistics, STATS_PATTERN);
+			if (!m.Success)
+			{
+				throw new ArgumentException(
+					"The statistics of this AutoImageSize cannot be read; has it resized an image yet?");
+			}
+
+			aisVersion = m.Groups[1].Value;
+			elapsedTime = double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);
+			isCached = m.Groups[3].Value == "Cached";
+			originalSize = new Size(int.Parse(m.Groups[4].Value), int.Parse(m.Groups[5].Value));
+			filter = (UYIAIS.ResizeFilters) Enum.Parse(typeof(UYIAIS.ResizeFilters), m.Groups[6].Value);
+			jpgQuality = int.Parse(m.Groups[7].Value);
+			guide = (UYIAIS.AspectRatioGuides) Enum.Parse(typeof(UYIAIS.AspectRatioGuides), m.Groups[8].Value);
+		}
 
 
 		public static ProcessingStatistics FromAutoImageSize(AutoImageSize ais) 
