@@ -6,7 +6,7 @@ namespace CydeNix.Imaging.AIS
 	public enum ResizeFilters 
 	{
 		/// <summary>Box</summary>
-		Box = 4,
+		Box = 0,
 		/// <summary>Triangle</summary>
 		Triangle = 1,
 		/// <summary>Hamming</summary>

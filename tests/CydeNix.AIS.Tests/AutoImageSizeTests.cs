@@ -22,7 +22,7 @@ namespace CydeNix.Imaging.Tests
 			string input = DrawImage(folder, "photo.jpg", 1000, 500, SKColors.Blue, SKEncodedImageFormat.Jpeg);
 			AutoImageSize ais = CreateAutoImageSize(folder);
 			ais.AspectRatioGuide = guide;
-			ais.ResizeFilter = UYIAIS.ResizeFilters.Lanczos3;
+			ais.ResizeFilter = UYIAIS.ResizeFilters.Box;
 			ais.JPGQuality = 60;
 
 			string webPath = ais.ChangeImageSize(input, 50, 200);
@@ -34,13 +34,17 @@ namespace CydeNix.Imaging.Tests
 				Assert.Equal(new SKSizeI(width, height), codec.Info.Size);
 			}
 			Assert.Equal(new Size(1000, 500), stats.OriginalSize);
-			Assert.Equal(UYIAIS.ResizeFilters.Lanczos3, stats.ResizeFilter);
+			Assert.Equal(UYIAIS.ResizeFilters.Box, stats.ResizeFilter);
 			Assert.Equal(60, stats.JPGQuality);
 			Assert.Equal(guide, stats.AspectRatioGuide);
 			Assert.False(stats.IsCached);
 
 			Assert.Equal(webPath, ais.ChangeImageSize(input, 50, 200));
 			Assert.True(ProcessingStatistics.FromAutoImageSize(ais).IsCached);
+
+			ais.ResizeFilter = UYIAIS.ResizeFilters.Bell;
+			Assert.NotEqual(webPath, ais.ChangeImageSize(input, 50, 200));
+			Assert.Equal("Bell", ProcessingStatistics.FromAutoImageSize(ais).ResizeFilter.ToString());
 
 			ais.JPGQuality = 80;
 			Assert.NotEqual(webPath, ais.ChangeImageSize(input, 50, 200));
