@@ -2,7 +2,7 @@ using System;
 using System.IO;
 
 using CydeNix.Imaging;
-using UYIAIS = CydeNix.Imaging.AIS;
+using AIS = CydeNix.Imaging.AIS;
 
 namespace ResizeImage
 {
@@ -21,11 +21,11 @@ namespace ResizeImage
 			ais.CacheWebPath = "/cache";
 			if (args.Length > 3)
 			{
-				ais.AspectRatioGuide = (UYIAIS.AspectRatioGuides) Enum.Parse(typeof(UYIAIS.AspectRatioGuides), args[3]);
+				ais.AspectRatioGuide = (AIS.AspectRatioGuides) Enum.Parse(typeof(AIS.AspectRatioGuides), args[3]);
 			}
 			if (args.Length > 4)
 			{
-				ais.ResizeFilter = (UYIAIS.ResizeFilters) Enum.Parse(typeof(UYIAIS.ResizeFilters), args[4]);
+				ais.ResizeFilter = (AIS.ResizeFilters) Enum.Parse(typeof(AIS.ResizeFilters), args[4]);
 			}
 
 			Console.WriteLine(ais.ChangeImageSize(args[0], int.Parse(args[1]), int.Parse(args[2])));

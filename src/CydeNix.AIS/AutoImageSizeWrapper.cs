@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 
 using ImgSize2Lib;
-using UYIP = CydeNix.Imaging.AIS;
+using AIS = CydeNix.Imaging.AIS;
 
 namespace CydeNix.Imaging
 {
@@ -52,7 +52,7 @@ namespace CydeNix.Imaging
 		}
 
 
-		public UYIP.AspectRatioGuides AspectRatioGuide 
+		public AIS.AspectRatioGuides AspectRatioGuide 
 		{
 			get
 			{
@@ -122,7 +122,7 @@ namespace CydeNix.Imaging
 			}	
 		}
 
-		public UYIP.ResizeFilters ResizeFilter 
+		public AIS.ResizeFilters ResizeFilter 
 		{
 			get
 			{

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
 
-using UYIAIS = CydeNix.Imaging.AIS;
+using AIS = CydeNix.Imaging.AIS;
 
 namespace CydeNix.Imaging
 {
@@ -18,9 +18,9 @@ namespace CydeNix.Imaging
 		private double elapsedTime;
 		private bool isCached;
 		private Size originalSize;
-		private UYIAIS.ResizeFilters filter;
+		private AIS.ResizeFilters filter;
 		private int jpgQuality;
-		private UYIAIS.AspectRatioGuides guide;
+		private AIS.AspectRatioGuides guide;
 
 
 		private ProcessingStatistics(AutoImageSize ais)
@@ -36,9 +36,9 @@ namespace CydeNix.Imaging
 			elapsedTime = double.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture);
 			isCached = m.Groups[3].Value == "Cached";
 			originalSize = new Size(int.Parse(m.Groups[4].Value), int.Parse(m.Groups[5].Value));
-			filter = (UYIAIS.ResizeFilters) Enum.Parse(typeof(UYIAIS.ResizeFilters), m.Groups[6].Value);
+			filter = (AIS.ResizeFilters) Enum.Parse(typeof(AIS.ResizeFilters), m.Groups[6].Value);
 			jpgQuality = int.Parse(m.Groups[7].Value);
-			guide = (UYIAIS.AspectRatioGuides) Enum.Parse(typeof(UYIAIS.AspectRatioGuides), m.Groups[8].Value);
+			guide = (AIS.AspectRatioGuides) Enum.Parse(typeof(AIS.AspectRatioGuides), m.Groups[8].Value);
 		}
 
 
@@ -91,12 +91,12 @@ namespace CydeNix.Imaging
 			get { return originalSize; }
 		}
 
-		public UYIAIS.ResizeFilters ResizeFilter 
+		public AIS.ResizeFilters ResizeFilter 
 		{
 			get { return filter; }
 		}
 
-		public UYIAIS.AspectRatioGuides AspectRatioGuide 
+		public AIS.AspectRatioGuides AspectRatioGuide 
 		{
 			get { return guide; }
 		}

@@ -5,24 +5,24 @@ using System.IO;
 using SkiaSharp;
 using Xunit;
 
-using UYIAIS = CydeNix.Imaging.AIS;
+using AIS = CydeNix.Imaging.AIS;
 
 namespace CydeNix.Imaging.Tests
 {
 	public class AutoImageSizeTests
 	{
 		[Theory]
-		[InlineData(UYIAIS.AspectRatioGuides.Album, 200, 100)]
-		[InlineData(UYIAIS.AspectRatioGuides.None, 50, 200)]
-		[InlineData(UYIAIS.AspectRatioGuides.Width, 50, 25)]
-		[InlineData(UYIAIS.AspectRatioGuides.Height, 400, 200)]
-		public void ChangeImageSizeResizesByTheGuideAndServesTheCache(UYIAIS.AspectRatioGuides guide, int width, int height)
+		[InlineData(AIS.AspectRatioGuides.Album, 200, 100)]
+		[InlineData(AIS.AspectRatioGuides.None, 50, 200)]
+		[InlineData(AIS.AspectRatioGuides.Width, 50, 25)]
+		[InlineData(AIS.AspectRatioGuides.Height, 400, 200)]
+		public void ChangeImageSizeResizesByTheGuideAndServesTheCache(AIS.AspectRatioGuides guide, int width, int height)
 		{
 			string folder = Directory.CreateTempSubdirectory().FullName;
 			string input = DrawImage(folder, "photo.jpg", 1000, 500, SKColors.Blue, SKEncodedImageFormat.Jpeg);
 			AutoImageSize ais = CreateAutoImageSize(folder);
 			ais.AspectRatioGuide = guide;
-			ais.ResizeFilter = UYIAIS.ResizeFilters.Box;
+			ais.ResizeFilter = AIS.ResizeFilters.Box;
 			ais.JPGQuality = 60;
 
 			string webPath = ais.ChangeImageSize(input, 50, 200);
@@ -34,7 +34,7 @@ namespace CydeNix.Imaging.Tests
 				Assert.Equal(new SKSizeI(width, height), codec.Info.Size);
 			}
 			Assert.Equal(new Size(1000, 500), stats.OriginalSize);
-			Assert.Equal(UYIAIS.ResizeFilters.Box, stats.ResizeFilter);
+			Assert.Equal(AIS.ResizeFilters.Box, stats.ResizeFilter);
 			Assert.Equal(60, stats.JPGQuality);
 			Assert.Equal(guide, stats.AspectRatioGuide);
 			Assert.False(stats.IsCached);
@@ -42,7 +42,7 @@ namespace CydeNix.Imaging.Tests
 			Assert.Equal(webPath, ais.ChangeImageSize(input, 50, 200));
 			Assert.True(ProcessingStatistics.FromAutoImageSize(ais).IsCached);
 
-			ais.ResizeFilter = UYIAIS.ResizeFilters.Bell;
+			ais.ResizeFilter = AIS.ResizeFilters.Bell;
 			Assert.NotEqual(webPath, ais.ChangeImageSize(input, 50, 200));
 			Assert.Equal("Bell", ProcessingStatistics.FromAutoImageSize(ais).ResizeFilter.ToString());
 
