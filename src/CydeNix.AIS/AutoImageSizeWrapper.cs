@@ -171,8 +171,7 @@ namespace CydeNix.Imaging
 			int height 
 		)
 		{
-			string s = ais.ChangeImageSize(inputFile, width, height);
-			return s;
+			return ais.ChangeImageSize(inputFile, width, height);
 		}
 
 
